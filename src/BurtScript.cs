@@ -10,7 +10,7 @@ public class BurtScript : MonoBehaviour
     public PlayerControl playerControl;
 
     public float grillProgress = 0f;
-    public float grillFinish = 5f;
+    public float grillFinish = 3f;
     public float grillDistance = 2.5f;
     public float burtBurnedProgress = 0f;
     public float burnFinish = 2f;

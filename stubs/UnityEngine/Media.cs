@@ -67,8 +67,9 @@ namespace UnityEngine.UI
 
     public class Image : Behaviour
     {
-        public float fillAmount = 1;
+        float fill = 1;
         public Sprite sprite;
+        public float fillAmount { get => fill; set => fill = Math.Clamp(value, 0, 1); }
     }
 }
 
