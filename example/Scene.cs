@@ -89,6 +89,7 @@ public static class Scene
         for (int i = 0; i < 3; i++)
         {
             var outline = New("BarOutline" + n + i).AddComponent<Image>();
+            outline.transform.localScale = new Vector3(0.5f, 0.5f, 1);
             bar.prBar01[i] = New("Bar" + n + i, 0, 0, outline.transform).AddComponent<Image>();
         }
         bar.sprites = Sprites("bar1", "bar2", "bar3");
