@@ -63,11 +63,8 @@ public static class Scene
         player.whistles = new[] { new AudioClip { name = "whistle1" }, new AudioClip { name = "whistle2" } };
         player.grunts = new[] { new AudioClip { name = "grunt1" }, new AudioClip { name = "grunt2" } };
 
-        // burts stand at 90 degrees, so that their tilt against burtSpawn reads without wrapping
         player.burtSpawn = New("BurtSpawn" + n, -1.5f * side, 0);
-        player.burtSpawn.transform.rotation = Quaternion.Euler(0, 0, 90);
         player.burt = New("Burt" + n, -1.5f * side, 0);
-        player.burt.transform.rotation = Quaternion.Euler(0, 0, 90);
         player.burt.AddComponent<Rigidbody2D>();
         player.burt.AddComponent<FixedJoint2D>().connectedBody = rb;
         player.BurtSprite = player.burt.AddComponent<SpriteRenderer>();

@@ -242,7 +242,7 @@ public class PlayerControl: MonoBehaviour
 
     private void LateUpdate()
     {
-        if (Mathf.Round(burt.transform.rotation.eulerAngles.z - burtSpawn.transform.rotation.eulerAngles.z) > 60 || Mathf.Round(burt.transform.rotation.eulerAngles.z) - burtSpawn.transform.rotation.eulerAngles.z < -60)
+        if (Mathf.Round(Mathf.DeltaAngle(burtSpawn.transform.rotation.eulerAngles.z, burt.transform.rotation.eulerAngles.z)) > 60 || Mathf.Round(Mathf.DeltaAngle(burtSpawn.transform.rotation.eulerAngles.z, burt.transform.rotation.eulerAngles.z)) < -60)
         {
             if (!burt.GetComponent<BurtScript>().burtFalling)
             {
@@ -639,7 +639,7 @@ public class PlayerControl: MonoBehaviour
 
         while (i < 1.5f) {
 
-            if(Mathf.Round(burt.transform.rotation.eulerAngles.z - burtSpawn.transform.rotation.eulerAngles.z) > 60 || Mathf.Round(burt.transform.rotation.eulerAngles.z) - burtSpawn.transform.rotation.eulerAngles.z < -60){
+            if(Mathf.Round(Mathf.DeltaAngle(burtSpawn.transform.rotation.eulerAngles.z, burt.transform.rotation.eulerAngles.z)) > 60 || Mathf.Round(Mathf.DeltaAngle(burtSpawn.transform.rotation.eulerAngles.z, burt.transform.rotation.eulerAngles.z)) < -60){
             }
             else
             {

@@ -46,6 +46,8 @@ namespace UnityEngine
     {
         public const float Rad2Deg = 57.29578f;
         public static float Round(float f) => MathF.Round(f);
+        // The shortest turn from current to target, in (-180, 180].
+        public static float DeltaAngle(float current, float target) => 180 - ((180 - (target - current)) % 360 + 360) % 360;
     }
 
     public static class Random
