@@ -302,11 +302,6 @@ public class PlayerControl: MonoBehaviour
             rb.AddForce(movementSouth * moveSpeed);
             idle = false;
         }
-        else
-        {
-            
-            idle = true;
-        }
 
         if ((Input.GetAxis("Horizontal") == 1 && ArmCollider.GetComponent<ArmCollider>().inSideCollider) || (Input.GetAxis("HorizontalAD") == 1 && ArmCollider.GetComponent<ArmCollider>().inSideCollider))
         {
@@ -316,11 +311,6 @@ public class PlayerControl: MonoBehaviour
             rb.AddForce(movementRight * moveSpeed);
             idle = false;
         }
-        else
-        {
-            
-            idle = true;
-        }
 
         if ((Input.GetAxis("Horizontal") == -1 && player.position.x > -6f)|| (Input.GetAxis("HorizontalAD") == -1 && player.position.x > -6f))
 
@@ -329,22 +319,13 @@ public class PlayerControl: MonoBehaviour
             rb.AddForce(movementLeft * moveSpeed);
             idle = false;
         }
-        else
-        {
-            
-            idle = true;
-        }
 
 
         if (Input.GetButton("joystick 1 button 0") && !inUpperCollider && !burt.GetComponent<BurtScript>().inSideCollider && rb.rotation < rotMaxLimit)
         {
             Vector3 rotationThingy = new Vector3(0, 0, rotSpeed * 10);
             rb.AddTorque(rotSpeed, ForceMode2D.Force);
-        }
-        else
-        {
-            
-            idle = true;
+            idle = false;
         }
 
             
@@ -354,11 +335,7 @@ public class PlayerControl: MonoBehaviour
             Vector3 rotationThingy = new Vector3(0, 0, -rotSpeed * 10);
             
             rb.AddTorque(-rotSpeed, ForceMode2D.Force);
-        }
-        else
-        {
-            
-            idle = true;
+            idle = false;
         }
 
 
@@ -392,10 +369,6 @@ public class PlayerControl: MonoBehaviour
             rb.AddForce(movementSouth * moveSpeed);
             idle = false;
         }
-        else
-        {
-            idle = true;
-        }
 
 
 
@@ -405,10 +378,6 @@ public class PlayerControl: MonoBehaviour
             Vector3 movementRight = new Vector3(1, 0);
             rb.AddForce(movementRight * moveSpeed);
             idle = false;
-        }
-        else
-        {
-            idle = true;
         }
 
         if ((Input.GetAxis("Horizontal1") == -1 && ArmCollider.GetComponent<ArmCollider>().inSideCollider) || (Input.GetAxis("HorizontalArrow") == -1 && ArmCollider.GetComponent<ArmCollider>().inSideCollider))
@@ -429,10 +398,6 @@ public class PlayerControl: MonoBehaviour
                 idle = false;
             }
         }
-        else
-        {
-            idle = true;
-        }
 
         if (Input.GetButton("joystick 2 button 1") && !burt.GetComponent<BurtScript>().inSideCollider && !inUpperCollider)
         {
@@ -443,10 +408,6 @@ public class PlayerControl: MonoBehaviour
                 rb.AddTorque(-rotSpeed, ForceMode2D.Force);
                 idle = false;
             }
-        }
-        else
-        {
-            idle = true;
         }
 
 

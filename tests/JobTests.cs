@@ -82,9 +82,14 @@ public class JobTests
         Assert.True(Y(P1) < y + 0.5f);
         Play("1, exit Arm1 UpperCollider1", "30, Vertical=1");
         Assert.True(Y(P1) > y + 0.8f);
+        Assert.False(P1.idle);
 
-        Play("150, joystick 1 button 1");
+        Play("20, joystick 1 button 1");
+        Assert.False(P1.idle);
+        Play("130, joystick 1 button 1");
         Assert.InRange(Rotation(P1), -60, -45);
+        Play("10, joystick 1 button 0");
+        Assert.False(P1.idle);
     }
 
     [Fact]
@@ -96,6 +101,7 @@ public class JobTests
         Assert.True(X(P2) > x - 0.5f);
         Play("1, enter ArmCollider2 SideCollider2", "30, HorizontalArrow=-1");
         Assert.True(X(P2) < x - 0.8f);
+        Assert.False(P2.idle);
         Play("150, Horizontal1=1");
         Assert.InRange(X(P2), 5.5f, 7.5f);
 
@@ -127,7 +133,7 @@ public class JobTests
     public void J4_ABurtHeldInTheFireBurnsAndIsReplaced()
     {
         StartGame();
-        Play("1, enter ArmCollider1 SideCollider1", "70, Vertical=-1", "35, Horizontal=1");
+        Play("1, enter ArmCollider1 SideCollider1", "60, Vertical=-1", "30, Horizontal=1");
         PlayUntil(() => Burt(P1).burtBurned, P1);
         Assert.Equal("burt_burned", P1.BurtSprite.sprite.name);
         float minX = PlayUntil(() => !Burt(P1).burtBurned, P1);
@@ -160,7 +166,7 @@ public class JobTests
     public void J6_AHandHeldNearTheFireBurnsAndKeepsItsBandage()
     {
         StartGame();
-        Play("1, enter ArmCollider1 SideCollider1", "120, Horizontal=1", "45, Vertical=-1");
+        Play("1, enter ArmCollider1 SideCollider1", "80, Horizontal=1", "45, Vertical=-1");
         var hand = P1.GetComponent<SpriteRenderer>();
         PlayUntil(() => hand.sprite.name == "hand_burned1", P1);
         PlayUntil(() => hand.sprite.name == "hand_burned2", P1);
