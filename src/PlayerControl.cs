@@ -129,7 +129,7 @@ public class PlayerControl: MonoBehaviour
         clampZone05 = clampZone.transform.GetChild(5);
 
         
-        rb.centerOfMass = pivot.transform.position;
+        rb.centerOfMass = transform.InverseTransformPoint(pivot.transform.position);
         grilledText.text = "Buøtù upeèeno: " + grilled.ToString();
     }
 

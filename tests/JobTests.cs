@@ -65,6 +65,7 @@ public class JobTests
     public void J2_TheArmMovesAndTurnsWithinItsCollidersAndLimits()
     {
         StartGame();
+        Assert.Equal(0, Vector3.Distance(P1.pivot.transform.position, P1.transform.TransformPoint(P1.GetComponent<Rigidbody2D>().centerOfMass)), 2);
         float x = X(P1), y = Y(P1);
         Play("30");
         Assert.NotEqual((x, y), (X(P1), Y(P1)));
