@@ -286,8 +286,8 @@ public class PlayerControl: MonoBehaviour
         if ((Input.GetAxis("Vertical") == 1 && !inUpperCollider) || (Input.GetAxis("VerticalWS") == 1 && !inUpperCollider))
         {
             idle = false;
-            Vector3 movementSouth = new Vector3(0, 1);
-            rb.AddForce(movementSouth * moveSpeed);
+            Vector3 movementNorth = new Vector3(0, 1);
+            rb.AddForce(movementNorth * moveSpeed);
             
         }
         else
@@ -354,8 +354,8 @@ public class PlayerControl: MonoBehaviour
 
         if ((Input.GetAxis("Vertical1") == 1 && !inUpperCollider) || (Input.GetAxis("VerticalArrow") == 1 && !inUpperCollider))
         {
-            Vector3 movementSouth = new Vector3(0, 1);
-            rb.AddForce(movementSouth * moveSpeed);
+            Vector3 movementNorth = new Vector3(0, 1);
+            rb.AddForce(movementNorth * moveSpeed);
             idle = false;
         }
         else
