@@ -323,7 +323,6 @@ public class PlayerControl: MonoBehaviour
 
         if (Input.GetButton("joystick 1 button 0") && !inUpperCollider && !burt.GetComponent<BurtScript>().inSideCollider && rb.rotation < rotMaxLimit)
         {
-            Vector3 rotationThingy = new Vector3(0, 0, rotSpeed * 10);
             rb.AddTorque(rotSpeed, ForceMode2D.Force);
             idle = false;
         }
@@ -332,8 +331,6 @@ public class PlayerControl: MonoBehaviour
 
         if (Input.GetButton("joystick 1 button 1") && !inBottomCollider && rb.rotation > rotMinLimit)
         {
-            Vector3 rotationThingy = new Vector3(0, 0, -rotSpeed * 10);
-            
             rb.AddTorque(-rotSpeed, ForceMode2D.Force);
             idle = false;
         }
@@ -393,7 +390,6 @@ public class PlayerControl: MonoBehaviour
         {
             if (rb.rotation < rotMaxLimit)
             {
-                Vector3 rotationThingy = new Vector3(0, 0, rotSpeed * 10);
                 rb.AddTorque(rotSpeed, ForceMode2D.Force);
                 idle = false;
             }
@@ -403,8 +399,6 @@ public class PlayerControl: MonoBehaviour
         {
             if (rb.rotation > rotMinLimit)
             {
-                Vector3 rotationThingy = new Vector3(0, 0, -rotSpeed * 10);
-                
                 rb.AddTorque(-rotSpeed, ForceMode2D.Force);
                 idle = false;
             }
