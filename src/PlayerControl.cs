@@ -461,10 +461,7 @@ public class PlayerControl: MonoBehaviour
                     burt.GetComponent<BurtScript>().grillProgress = 0;
                     grilled += 1;
                     burt.GetComponent<BurtScript>().burtBurnedProgress = 0;
-                    int randChoice;
-                    randChoice = UnityEngine.Random.Range(0, whistles.Length);
-                    AudioClip whistlePlay = whistles[randChoice];
-                    aSource3.clip = whistlePlay;
+                    aSource3.clip = whistles[UnityEngine.Random.Range(0, whistles.Length)];
                     aSource3.Play();
 
                 }
@@ -472,10 +469,7 @@ public class PlayerControl: MonoBehaviour
                 {
                     burt.GetComponent<BurtScript>().burtBurnedProgress = 0;
                     burt.GetComponent<BurtScript>().ResetBurtProgress();
-                    int randChoice;
-                    randChoice = UnityEngine.Random.Range(0, grunts.Length);
-                    AudioClip gruntPlay = grunts[randChoice];
-                    aSource3.clip = gruntPlay;
+                    aSource3.clip = grunts[UnityEngine.Random.Range(0, grunts.Length)];
                     aSource3.Play();
                 }
 
@@ -533,10 +527,7 @@ public class PlayerControl: MonoBehaviour
                     burt.GetComponent<BurtScript>().grillProgress = 0;
                     grilled += 1;
                     burt.GetComponent<BurtScript>().burtBurnedProgress = 0;
-                    int randChoice;
-                    randChoice = UnityEngine.Random.Range(0, whistles.Length);
-                    AudioClip whistlePlay = whistles[randChoice];
-                    aSource3.clip = whistlePlay;
+                    aSource3.clip = whistles[UnityEngine.Random.Range(0, whistles.Length)];
                     aSource3.Play();
 
                 }
@@ -544,10 +535,7 @@ public class PlayerControl: MonoBehaviour
                 {
                     burt.GetComponent<BurtScript>().burtBurnedProgress = 0;
                     burt.GetComponent<BurtScript>().ResetBurtProgress();
-                    int randChoice;
-                    randChoice = UnityEngine.Random.Range(0, grunts.Length);
-                    AudioClip gruntPlay = grunts[randChoice];
-                    aSource3.clip = gruntPlay;
+                    aSource3.clip = grunts[UnityEngine.Random.Range(0, grunts.Length)];
                     aSource3.Play();
                 }
 
