@@ -771,8 +771,7 @@ public class PlayerControl: MonoBehaviour
             yield return new WaitForFixedUpdate();
         }
 
-        Vector2 dest = startPos;
-        dest = startPos - rb.position;
+        Vector2 dest = startPos - rb.position;
         dest.Normalize();
 
         timer = 1f;
