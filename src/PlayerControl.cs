@@ -578,9 +578,9 @@ public class PlayerControl: MonoBehaviour
 
     IEnumerator CheckBurtAngleOnKlacek()
     {
-        float i = 0;
+        float tiltedTime = 0;
 
-        while (i < 1.5f) {
+        while (tiltedTime < 1.5f) {
 
             if(Mathf.Round(Mathf.DeltaAngle(burtSpawn.transform.rotation.eulerAngles.z, burt.transform.rotation.eulerAngles.z)) > 60 || Mathf.Round(Mathf.DeltaAngle(burtSpawn.transform.rotation.eulerAngles.z, burt.transform.rotation.eulerAngles.z)) < -60){
             }
@@ -589,7 +589,7 @@ public class PlayerControl: MonoBehaviour
                 yield break;
             }
             
-            i += Time.deltaTime;
+            tiltedTime += Time.deltaTime;
             yield return null;
         }
         yield return null;
